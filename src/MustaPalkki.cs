@@ -13,7 +13,7 @@ public class MustaPalkki : qb {
 
 		// Starts 6.2 units off center, outside the view, and slides 3 units inward over one
 		// second.
-		tr.localPosition = new Vector3(0, -6.2f * kerroin, tr.localPosition.z);
+		tr.localPosition = new Vector3(0, 6.2f * kerroin, tr.localPosition.z);
 		
 		liikkuminen.y = -3 * kerroin;
 		kesto = 1;

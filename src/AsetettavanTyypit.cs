@@ -1,0 +1,1 @@
+public enum AsetettavanTyypit { eiMikaan, asetaOmaPrestige, asetaSeuraavaPrestige }

@@ -1,0 +1,1 @@
+public enum LintuTilat { eiKaytossa, laskeutunut, lentaaPois }
