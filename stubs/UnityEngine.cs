@@ -23,7 +23,6 @@ namespace UnityEngine {
 						if (v is Array a) f.SetValue(o, a.Clone());
 						else if (v != null && map.TryGetValue(v, out var w)) f.SetValue(o, w);
 					}
-			copy.active = true;
 			copy.transform.position = position;
 			Engine.objects.Add(copy);
 			Engine.Message(copy, "Awake", "OnEnable");
