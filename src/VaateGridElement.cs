@@ -16,6 +16,6 @@ public class VaateGridElement : MonoBehaviour {
     }
 
 	public virtual void AsetaKoko(float koko) {
-	    tr.localScale = new Vector2(koko, koko);
+	    tr.localScale = new Vector3(koko, koko, 1);
 	}
 }
