@@ -65,11 +65,11 @@ public static class Program {
 		mk.musiikki = matka.AddComponent<AudioSource>();
 		var karry = Go("Karry", matka, -6, 2);
 		mk.karryTr = karry.transform;
-		mk.karryL = Qb(karry, 6, 0, 6);
+		mk.karryL = Liike(karry, 6, 0, 6);
 		var malli = Go("Malli", karry, 0, 1);
 		mk.malli = malli.AddComponent<Ihminen>();
 		mk.malli.puheTeksti = malli.AddComponent<TextMesh>();
-		mk.taustaL = Qb(Go("Tausta", matka), -2, 0, 6);
+		mk.taustaL = Liike(Go("Tausta", matka), -2, 0, 6);
 		mk.elukatMainObj = Go("Elukat", matka);
 		foreach (var nimi in new[] { "Lehma", "Kana" }) {
 			var g = Go(nimi, mk.elukatMainObj);
@@ -81,7 +81,7 @@ public static class Program {
 		mk.fadeObj = new[] { Go("Fade0", cam), Go("Fade1", cam) };
 		foreach (var fade in mk.fadeObj) {
 			Sr(fade, "musta");
-			Qb(fade, 0, 12, 1);
+			Liike(fade, 0, 12, 1);
 		}
 
 		var kortti = Go("MyytavaWorker", null, 0, -4);
@@ -178,8 +178,8 @@ public static class Program {
 		return r;
 	}
 
-	static qb Qb(GameObject g, float x, float y, float kesto) {
-		var q = g.AddComponent<qb>();
+	static Liikuttaja Liike(GameObject g, float x, float y, float kesto) {
+		var q = g.AddComponent<Liikuttaja>();
 		q.tr = g.transform;
 		q.liikkuminen = new Vector2(x, y);
 		q.kesto = kesto;

@@ -4,9 +4,9 @@ using UnityEngine;
 [System.Serializable]
 public class MatkaKeskipisteeseenToiminta : MonoBehaviour {
 	public Transform karryTr;
-	public qb karryL;
+	public Liikuttaja karryL;
 	
-	public qb taustaL;
+	public Liikuttaja taustaL;
 	
 	public Ihminen malli;
 	

@@ -2,7 +2,7 @@ using System.Collections;
 using UnityEngine;
 
 [System.Serializable]
-public class MustaPalkki : qb {
+public class MustaPalkki : Liikuttaja {
 	public bool ylaPalkki;
 	
 	public override void Anim() {}

@@ -2,7 +2,7 @@ using System.Collections;
 using UnityEngine;
 
 [System.Serializable]
-public class qb : MonoBehaviour {
+public class Liikuttaja : MonoBehaviour {
 	public Transform tr;
 	public Vector2 liikkuminen;
 	public float kesto;
