@@ -26,7 +26,7 @@ public class Lintu : MonoBehaviour {
 	/// Collider stays off until the bird has landed, so it cannot be tapped while flying in.
 	/// </summary>
 	public virtual void Awake() {
-		pc = (PeliController) GameObject.Find("PeliController").GetComponent<PeliController>();
+		pc = GameObject.Find("PeliController").GetComponent<PeliController>();
 
 		bc.enabled = false;
 	}
@@ -131,7 +131,7 @@ public class Lintu : MonoBehaviour {
 	public virtual void OnLintuPainettu() {
 		if (tila == LintuTilat.lentaaPois) return;
 
-		pc.OnLintuPainettu((Vector2)tr.position, vcLintu);
+		pc.OnLintuPainettu(tr.position, vcLintu);
 		
 		StartCoroutine(LennaPois(3));
 	}
@@ -159,6 +159,6 @@ public class Lintu : MonoBehaviour {
 	}
 
 	public virtual void PoistaLintu() {
-		((LintuControl)GameObject.Find("LintuControl").GetComponent<LintuControl>()).PoistaLintu(this);
+		GameObject.Find("LintuControl").GetComponent<LintuControl>().PoistaLintu(this);
 	}
 }

@@ -31,10 +31,10 @@ public class LintuControl : MonoBehaviour {
 		}
 
 		// Spawned far off screen; AlustaJaLaheta moves it to its start point.
-		GameObject lintuGO = Instantiate(lintuObj, new Vector3(0, 100, 0), Quaternion.identity) as GameObject;
+		GameObject lintuGO = Instantiate(lintuObj, new Vector3(0, 100, 0), Quaternion.identity);
 		lintuGO.name = "Lintu" + linnut.Count;
 		
-		Lintu lintu = (Lintu) lintuGO.GetComponent<Lintu>();
+		Lintu lintu = lintuGO.GetComponent<Lintu>();
 		linnut.Add(lintu);
 		
 		lintu.AlustaJaLaheta(HaeVapaaPiste(), ArvoLintuAlias());

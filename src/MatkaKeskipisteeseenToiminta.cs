@@ -18,7 +18,7 @@ public class MatkaKeskipisteeseenToiminta : MonoBehaviour {
 	Transform camTr;
 
 	public virtual void Awake() {
-		camTr = (Transform) GameObject.Find("Main Camera").GetComponent<Transform>();
+		camTr = GameObject.Find("Main Camera").GetComponent<Transform>();
 
 		// Both fade objects start active so the scene opens covered.
 		fadeObj[0].SetActive(true);

@@ -6,7 +6,7 @@ public class OnMouseScroll : MonoBehaviour {
     string nimi;
 	
 	public virtual void Awake() {
-        pc = (PeliController)GameObject.Find("PeliController").GetComponent<PeliController>();
+        pc = GameObject.Find("PeliController").GetComponent<PeliController>();
         nimi = gameObject.name;
 	}
 	

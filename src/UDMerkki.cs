@@ -17,7 +17,7 @@ public class UDMerkki : MonoBehaviour {
 	private PeliController pc;
 	
 	public virtual void Awake() {
-	    pc = (PeliController)GameObject.Find("PeliController").GetComponent<PeliController>();
+	    pc = GameObject.Find("PeliController").GetComponent<PeliController>();
 	}
 
 	public virtual void Start() {
@@ -32,7 +32,7 @@ public class UDMerkki : MonoBehaviour {
 			// Numbers up to 9 show only the badge sprite; from 10 the number is drawn too.
 			nroTeksti.text = (nro <= 9) ? string.Empty : nro.ToString();
 			// Three-digit numbers are shrunk to fit the badge.
-			if (nro > 99) ((Transform)nroTeksti.gameObject.GetComponent<Transform>()).localScale = new Vector2(0.005502841f, 0.005502841f);
+			if (nro > 99) nroTeksti.gameObject.GetComponent<Transform>().localScale = new Vector2(0.005502841f, 0.005502841f);
 		} else {
 			mainImage.sprite = pc.HaePrestigeMerkki(nro);
 		}

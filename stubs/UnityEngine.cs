@@ -11,8 +11,8 @@ namespace UnityEngine {
 		public string name;
 
 		// The copy's fields that point at the original's GameObject or components point at the copy's; arrays are copied.
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) {
-			var g = (GameObject)original;
+		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object {
+			var g = original as GameObject;
 			var copy = (GameObject)g.MemberwiseClone();
 			var map = new Dictionary<object, object> { [g] = copy };
 			copy.components = g.components.Select(c => map[c] = c.MemberwiseClone()).Cast<Component>().ToList();
@@ -26,7 +26,7 @@ namespace UnityEngine {
 			copy.transform.position = position;
 			Engine.objects.Add(copy);
 			Engine.Message(copy, "Awake", "OnEnable");
-			return copy;
+			return copy as T;
 		}
 
 		public static void Destroy(Object obj) {
