@@ -10,7 +10,7 @@ public class LintuAlias {
 	/// <summary>
 	/// Spawn weight; 1 always passes the acceptance roll, 0 is never chosen.
 	/// </summary>
-	[RangeAttribute(0, 1)]
+	[Range(0, 1)]
 	public float tn = 1;
 
 	public LintuAlias() {
